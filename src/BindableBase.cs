@@ -40,6 +40,10 @@ namespace Common
         {
             // Only compiled into DEBUG builds, so calls to it disappear from release builds.
             var myType = TypeDescriptor.GetProperties(this)[propertyName];
+            if (myType == null)
+            {
+                throw new ArgumentException("Invalid property name: " + propertyName, "propertyName");
+            }
         }
 
         /// <summary>
@@ -48,31 +52,27 @@ namespace Common
         /// <param name="propertyName">Property's name.</param>
         protected void NotifyPropertyChanged(string propertyName)
         {
-            // Raises nothing when the calling thread has no dispatcher, such as a plain worker
-            // thread.
+            //checks whether the current thread owns a dispatcher, such as the UI thread, or not
             if (Dispatcher.FromThread(Thread.CurrentThread) != null)
             {
-                //checks whether the current thread is the dispatcher's thread or not
-               if (Dispatcher.CurrentDispatcher.Thread == Thread.CurrentThread)
+                // Raised synchronously on the calling thread because it owns the dispatcher.
+                if (this.PropertyChanged != null)
                 {
-                    // Raised synchronously on the calling thread because it owns the dispatcher.
+                    this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+                }
+            }
+            else
+                // A worker thread hands the call to the application's dispatcher.
+                Application.Current.Dispatcher.Invoke(
+                new Action(() =>
+                {
+                    // The handler list is read again inside the delegate, so subscribers added
+                    // or removed before it runs are the ones notified.
                     if (this.PropertyChanged != null)
                     {
                         this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
                     }
-                }
-                else
-                    Application.Current.Dispatcher.Invoke(
-                    new Action(() =>
-                    {
-                        // The handler list is read again inside the delegate, so subscribers added
-                        // or removed before it runs are the ones notified.
-                        if (this.PropertyChanged != null)
-                        {
-                            this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
-                        }
-                    }));
-            }
+                }));
         }
 
         /// <summary>
