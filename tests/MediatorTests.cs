@@ -29,7 +29,7 @@ namespace Common.Tests
 
         #region Tests.
         [Fact]
-        public void RegisteredColleaguesReceiveTheMessageWithItsArgs()
+        public void RegisteredColleaguesReceiveTheMessageUntilUnregistered()
         {
             var mediator = new Mediator();
             var byList = new Colleague();
@@ -40,27 +40,13 @@ namespace Common.Tests
             mediator.NotifyColleagues("saved", 42);
             mediator.NotifyColleagues("closed");
             mediator.NotifyColleagues("unknown", 1);
+            mediator.Unregister(byList, new[] { "saved", "closed" });
+            mediator.Unregister(bySingle, "saved");
+            mediator.NotifyColleagues("saved", 43);
+            mediator.NotifyColleagues("closed");
 
             Assert.Equal(new[] { Tuple.Create("saved", (object)42), Tuple.Create("closed", (object)null) }, byList.Received);
             Assert.Equal(new[] { Tuple.Create("saved", (object)42) }, bySingle.Received);
-        }
-
-        [Fact]
-        public void UnregisteredColleaguesReceiveNothingMore()
-        {
-            var mediator = new Mediator();
-            var byList = new Colleague();
-            var bySingle = new Colleague();
-            mediator.Register(byList, new[] { "saved", "closed" });
-            mediator.Register(bySingle, "saved");
-
-            mediator.Unregister(byList, new[] { "saved", "closed" });
-            mediator.Unregister(bySingle, "saved");
-            mediator.NotifyColleagues("saved");
-            mediator.NotifyColleagues("closed");
-
-            Assert.Empty(byList.Received);
-            Assert.Empty(bySingle.Received);
         }
 
         [Fact]
