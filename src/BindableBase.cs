@@ -52,10 +52,11 @@ namespace Common
         /// <param name="propertyName">Property's name.</param>
         protected void NotifyPropertyChanged(string propertyName)
         {
-            //checks whether the current thread owns a dispatcher, such as the UI thread, or not
-            if (Dispatcher.FromThread(Thread.CurrentThread) != null)
+            //checks whether the current thread owns a dispatcher, such as the UI thread, or whether
+            //there is no application dispatcher to hand the call to
+            if (Dispatcher.FromThread(Thread.CurrentThread) != null || Application.Current == null)
             {
-                // Raised synchronously on the calling thread because it owns the dispatcher.
+                // Raised synchronously on the calling thread.
                 if (this.PropertyChanged != null)
                 {
                     this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
