@@ -39,8 +39,8 @@ namespace Common
         public void VerifyPropertyName(string propertyName)
         {
             // Only compiled into DEBUG builds, so calls to it disappear from release builds.
-            var myType = TypeDescriptor.GetProperties(this)[propertyName];
-            if (myType == null)
+            var property = TypeDescriptor.GetProperties(this)[propertyName];
+            if (property == null)
             {
                 throw new ArgumentException("Invalid property name: " + propertyName, "propertyName");
             }

@@ -77,18 +77,18 @@ namespace Common
             {
                 // There is one manager per manager type, stored by WeakEventManager and keyed by
                 // this type.
-                var manager_type = typeof(CloseRequestEventWeakEventManager);
-                var mgr = (CloseRequestEventWeakEventManager)GetCurrentManager(manager_type);
+                var managerType = typeof(CloseRequestEventWeakEventManager);
+                var manager = (CloseRequestEventWeakEventManager)GetCurrentManager(managerType);
 
                 // It is created on first use and registered so later calls reuse the same
                 // instance.
-                if (mgr == null)
+                if (manager == null)
                 {
-                    mgr = new CloseRequestEventWeakEventManager();
-                    SetCurrentManager(manager_type, mgr);
+                    manager = new CloseRequestEventWeakEventManager();
+                    SetCurrentManager(managerType, manager);
                 }
 
-                return mgr;
+                return manager;
             }
         }
 

@@ -154,12 +154,12 @@ namespace Common
         /// </summary>
         /// <typeparam name="T">Type where a reference handle a target object.</typeparam>
         /// <param name="message">A message.</param>
-        /// <param name="t">Target object.</param>
+        /// <param name="target">Target object.</param>
         /// <returns>A weak reference handling the target ViewModelBase.</returns>
-        private WeakReference GetWeakReference<T>(string message, T t) where T : class
+        private WeakReference GetWeakReference<T>(string message, T target) where T : class
         {
             //checking by using the predicate delegate
-            Predicate<WeakReference> hasTarget = (wr) => { return wr.Target != null && (wr.Target as T) == t; };
+            Predicate<WeakReference> hasTarget = (wr) => { return wr.Target != null && (wr.Target as T) == target; };
             WeakReference weakReference = null;
 
             // Monitor locks are reentrant, so calling this from Unregister while the lock is
