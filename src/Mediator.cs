@@ -124,9 +124,7 @@ namespace Common
                     for (int n = 0; n < internalList[message].Count; n++)
                     {
                         WeakReference reference = internalList[message][n];
-                        // The target is read twice; if it is collected between the reads, the
-                        // colleague is null and the entry is treated as dead.
-                        IColleague colleague = (reference.Target == null) ? null : reference.Target as IColleague;
+                        IColleague colleague = reference.Target as IColleague;
 
                         if (colleague != null)
                         {
